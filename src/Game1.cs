@@ -133,7 +133,7 @@ namespace Meteor
             player = new VideoPlayer();
             // Blocks until Textures reports that the first load stage is done, so the logo screen
             // has its textures before the first Draw.
-            while (Textures.currentLoadProgress < Textures.LoadState.Loaded1)
+            while (Textures.currentLoadProgress < Textures.TextureLoadProgress.Intro)
             {
 
             }
@@ -191,7 +191,7 @@ namespace Meteor
                         {
                             // Blocks until the second texture stage is loaded, so the press-start
                             // screen never draws title art that has not loaded yet.
-                            while (Textures.currentLoadProgress < Textures.LoadState.Loaded2)
+                            while (Textures.currentLoadProgress < Textures.TextureLoadProgress.Menu)
                             {
                                 
                             }
@@ -212,7 +212,7 @@ namespace Meteor
                         }
                         // Any press skips the logo, but only after the second texture stage has
                         // loaded. Before that, presses are ignored.
-                        if (InputManager.PressedAnything() && Textures.currentLoadProgress >= Textures.LoadState.Loaded2)
+                        if (InputManager.PressedAnything() && Textures.currentLoadProgress >= Textures.TextureLoadProgress.Menu)
                         {
                             Audio.PlayCue("MenuClick");
                             logoTime = TimeSpan.Zero;
@@ -232,7 +232,7 @@ namespace Meteor
                         }
 
                         logoTime += gameTime.ElapsedGameTime;
-                        if (InputManager.PressedAnything() && Textures.currentLoadProgress >= Textures.LoadState.Loaded2)
+                        if (InputManager.PressedAnything() && Textures.currentLoadProgress >= Textures.TextureLoadProgress.Menu)
                         {
                             // Pushes logoTime a full minute ahead, so the fade-in alpha for the
                             // title and prompt is well past fully opaque.
@@ -274,7 +274,7 @@ namespace Meteor
                             {                              
                                 // Blocks until the third texture stage is loaded, so gameplay
                                 // assets exist before StartGame runs.
-                                while (Textures.currentLoadProgress < Textures.LoadState.Loaded3)
+                                while (Textures.currentLoadProgress < Textures.TextureLoadProgress.Game)
                                 {
                                     
                                 }                                
@@ -388,7 +388,7 @@ namespace Meteor
                             {
                                 // Blocks until the fourth texture stage, which holds the ending
                                 // videos, has loaded.
-                                while (Textures.currentLoadProgress < Textures.LoadState.Loaded4)
+                                while (Textures.currentLoadProgress < Textures.TextureLoadProgress.Ending)
                                 {
                                     
                                 }

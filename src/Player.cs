@@ -447,10 +447,10 @@ namespace Meteor
             {
                 stuckMeteors.Add(new StuckModeChoice((float)Math.Atan2(temp.Y, temp.X), 0.0f, number));
             }
-            else if ((int)collectibleType >= (int)AbstractCollidables.CollectibleType.Mushroom &&
-                (int)collectibleType <= (int)AbstractCollidables.CollectibleType.Pineapple)
+            else if ((int)collectibleType >= (int)AbstractCollidables.CollectibleType.Anchovy &&
+                (int)collectibleType <= (int)AbstractCollidables.CollectibleType.Pepperoni)
             {
-                // Relies on the toppings being declared consecutively from Mushroom to Pineapple
+                // Relies on the toppings being declared consecutively from Anchovy to Pepperoni
                 // in CollectibleType. Each topping gets a random value in [0, 0.8). Types not
                 // listed here attach nothing.
                 stuckMeteors.Add(new StuckPizzaTopping((float)Math.Atan2(temp.Y, temp.X), 0.0f, (int)collectibleType, (float)level.random.NextDouble() * 0.8f));

@@ -58,4 +58,19 @@ namespace Meteor
             spriteBatch.Draw(Textures.MiniDebris[debrisType], new Vector2(position.X + (float)Math.Cos(revolution) * distance, position.Y + (float)Math.Sin(revolution) * distance), null, Color.White * ((float)TimeLeft / MAX_TIME), rotation + revolution, new Vector2(Textures.MiniDebris[debrisType].Width / 2, Textures.MiniDebris[debrisType].Width / 2), 0.8f, SpriteEffects.None, 0);
         }
     }
+
+    public class StuckUFO : StuckCollectibles
+    {
+        private const int MAX_TIME = 200;
+
+        public StuckUFO(float newRevolution) : base(newRevolution, 0f)
+        {
+            TimeLeft = MAX_TIME;
+        }
+
+        public override void Draw(GameTime gameTime, SpriteBatch spriteBatch, Vector2 position, float distance)
+        {
+            spriteBatch.Draw(Textures.UFO, new Vector2(position.X + (float)Math.Cos(revolution) * distance, position.Y + (float)Math.Sin(revolution) * distance), null, Color.White * ((float)TimeLeft / MAX_TIME), rotation + revolution, new Vector2(Textures.UFO.Width / 2, Textures.UFO.Height / 2), Enemy_Config.SCALE_UFO, SpriteEffects.None, 0);
+        }
+    }
 }

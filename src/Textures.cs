@@ -11,8 +11,8 @@ namespace Meteor
 {
     /// <summary>
     /// Static holder for every image, font, animation and video the game draws. Fields start null
-    /// and are filled by a background thread, so a field may only be read once currentLoadProgress
-    /// has reached the stage that loads it.
+    /// and are filled stage by stage, so a field may only be read once currentLoadProgress has
+    /// reached the stage that loads it.
     /// </summary>
     public class Textures
     {
@@ -24,9 +24,8 @@ namespace Meteor
         public enum TextureLoadProgress { None, Intro, Menu, Game, Ending }
 
         /// <summary>
-        /// Written by the loading thread and read by others. It only moves forward: None, Intro,
-        /// Menu, Game, Ending. Nothing here marks it volatile or locks around it, so a reader
-        /// compares stages rather than waiting on the field.
+        /// Written as each stage finishes. It only moves forward: None, Intro, Menu, Game, Ending,
+        /// so a reader compares stages.
         /// </summary>
         public static TextureLoadProgress currentLoadProgress;
 
@@ -199,21 +198,19 @@ namespace Meteor
         static ContentManager Content;
 
         /// <summary>
-        /// Keeps the content manager for the loading thread, then returns at once. Callers must not
-        /// touch any asset field until currentLoadProgress shows its stage is done. Calling this
-        /// twice would start a second thread that loads and assigns every field again.
+        /// Keeps the content manager and loads every stage on the calling thread, since MonoGame
+        /// runs a texture load from another thread only between frames. Calling this twice loads
+        /// and assigns every field again.
         /// </summary>
         public static void Initialize(ContentManager content)
         {
-            // Must be set before the thread starts, because LoadThread reads this field and would
-            // pass null to every stage otherwise.
+            // Must be set before loading, because LoadThread reads this field and would pass null
+            // to every stage otherwise.
             Content = content;
 
-            // A foreground thread, so a game that exits during loading keeps running until this
-            // thread finishes. An exception from any Load call ends the thread and leaves
-            // currentLoadProgress at the last finished stage.
-            Thread newThread = new Thread(LoadThread);
-            newThread.Start();
+            // An exception from any Load call leaves currentLoadProgress at the last finished
+            // stage.
+            LoadThread();
         }
 
         /// <summary>

@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Meteor.Tests
+{
+    /// <summary>
+    /// Game1 driven frame by frame with a fixed step, and the keyboard held from the test.
+    /// </summary>
+    class TestGame : Game1
+    {
+        TimeSpan total;
+
+        public TestGame()
+        {
+            // A disposed game clears MonoGame's reader registry, so each new game registers the
+            // video reader again.
+            Microsoft.Xna.Framework.Media.VideoReader.Register();
+            RunOneFrame();
+        }
+
+        public void Step(int frames = 1, int milliseconds = 16)
+        {
+            for (int i = 0; i < frames; i++)
+            {
+                TimeSpan elapsed = TimeSpan.FromMilliseconds(milliseconds);
+                total += elapsed;
+                GameTime gameTime = new GameTime(total, elapsed);
+                Update(gameTime);
+                Draw(gameTime);
+            }
+        }
+
+        public static void Hold(params Keys[] keys)
+        {
+            List<Keys> held = (List<Keys>)typeof(Keyboard).GetField("_keys", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            held.Clear();
+            held.AddRange(keys);
+        }
+
+        public void Press(Keys key)
+        {
+            Hold(key);
+            Step();
+            Hold();
+            Step();
+        }
+
+        public string State
+        {
+            get { return Field<object>(this, "currentGameState").ToString(); }
+        }
+
+        public Level Level
+        {
+            get { return Field<Level>(this, "level"); }
+        }
+
+        public static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.FlattenHierarchy)?.GetValue(owner)
+                ?? (T)typeof(Game1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        /// <summary>
+        /// From the logo to the menu, through the meteor's intro.
+        /// </summary>
+        public void OpenMenu()
+        {
+            Press(Keys.Enter);
+            Step(200);
+        }
+
+        public List<AbstractCollidables> Collidables
+        {
+            get { return (List<AbstractCollidables>)typeof(Level).GetField("collidables", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Level); }
+        }
+
+        /// <summary>
+        /// Flies the meteor onto the menu choice of that type.
+        /// </summary>
+        public void Collect(int menuType)
+        {
+            AbstractCollidables choice = Collidables.Find(c => c.DebrisType == menuType && c.collectibleType == AbstractCollidables.CollectibleType.ModeSelect);
+            Assert.NotNull(choice);
+            Level.player.position = choice.Position;
+            Step();
+        }
+    }
+}
