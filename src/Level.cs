@@ -25,9 +25,31 @@ namespace Meteor
         /// </summary>
         const int INTRO_TIME = 3000;
         /// <summary>
-        /// Seconds of a timed round, split evenly over the three stages.
+        /// Seconds of a timed round, split evenly over the three stages, so the close stage is the
+        /// last 40 seconds.
         /// </summary>
         const int ROUND_TIME = 120;
+        /// <summary>
+        /// Seconds the Earth rises after the time runs out, before the round completes.
+        /// </summary>
+        const int EARTH_RISE_TIME = 5;
+        /// <summary>
+        /// Screen shake in pixels on a hit, shrinking by SHAKE_DECAY every update.
+        /// </summary>
+        const float SHAKE_POWER = 20f;
+        const float SHAKE_DECAY = 0.9f;
+        /// <summary>
+        /// Pad rumble on a hit: strength and seconds.
+        /// </summary>
+        const float HIT_RUMBLE = 0.8f;
+        const float HIT_RUMBLE_TIME = 0.5f;
+        /// <summary>
+        /// Pieces that fly into the meteor from a collected object, and the pixels per update of
+        /// its flying score.
+        /// </summary>
+        const int SIPHON_ROCKS = 5;
+        const int SIPHON_SPEED = 8;
+        const int CIRCLING_STARS = 10;
 
         public Game1 Game;
         public Random random;
@@ -47,6 +69,21 @@ namespace Meteor
 
         EffectManager effects;
         List<AbstractCollidables> collidables;
+        List<CollectibleTip> tips;
+        bool shownHelpfulTip;
+        bool shownHarmfulTip;
+        float shakePower;
+        /// <summary>
+        /// Erosion owed but not yet taken, since mass is whole.
+        /// </summary>
+        float erosionOwed;
+        SpaceStage stage;
+        /// <summary>
+        /// The objects still to come in this stage, in random order, one every spawnInterval.
+        /// </summary>
+        List<AbstractCollidables.CollectibleType> spawnQueue;
+        TimeSpan spawnInterval;
+        TimeSpan timeToNextSpawn;
         /// <summary>
         /// Cues this level started and still holds, so pausing reaches them.
         /// </summary>
@@ -60,6 +97,8 @@ namespace Meteor
             effects = new EffectManager(this);
             scoreDisplay = new ScoreDisplay();
             collidables = new List<AbstractCollidables>();
+            tips = new List<CollectibleTip>();
+            spawnQueue = new List<AbstractCollidables.CollectibleType>();
             cues = new List<Cue>();
             player = new Player(this, game);
             // Above the menu's choices and below the title, clear of every choice.
@@ -97,6 +136,75 @@ namespace Meteor
         {
             Game.Rank = Game.QueuedRank;
             isGameStarted = true;
+            player.CurrentMass = Player.BASE_MASS;
+            timeRemaining = TimeSpan.FromSeconds(ROUND_TIME);
+            StartStage(SpaceStage.DeepSpace);
+        }
+
+        /// <summary>
+        /// Sets the stage's speed and erosion and queues its objects, spread over the stage.
+        /// </summary>
+        void StartStage(SpaceStage newStage)
+        {
+            stage = newStage;
+            Background.TargetSpeed = StageSpeeds[Game.Rank][(int)stage];
+            Background.Erosion = StageErosion[Game.Rank][(int)stage];
+            spawnQueue.Clear();
+            foreach (AbstractCollidables.CollectibleType type in Enum.GetValues(typeof(AbstractCollidables.CollectibleType)))
+            {
+                for (int i = Spawn_Config.getValue(Game.Rank, stage, type, 0); i > 0; i--)
+                {
+                    spawnQueue.Insert(random.Next(spawnQueue.Count + 1), type);
+                }
+            }
+            TimeSpan stageTime = TimeSpan.FromSeconds(ROUND_TIME / 3) - TimeSpan.FromMilliseconds(Game_Config.TIME_BEFORE_STUFF_SPAWNS);
+            spawnInterval = spawnQueue.Count > 0 ? TimeSpan.FromTicks(stageTime.Ticks / spawnQueue.Count) : stageTime;
+            timeToNextSpawn = TimeSpan.FromMilliseconds(Game_Config.TIME_BEFORE_STUFF_SPAWNS);
+        }
+
+        static readonly Dictionary<Game1.GameRank, int[]> StageSpeeds = new Dictionary<Game1.GameRank, int[]>
+        {
+            { Game1.GameRank.Easy, new int[] { Game_Config.BG_SPEED_EASY_DEEP, Game_Config.BG_SPEED_EASY_MIDDLE, Game_Config.BG_SPEED_EASY_CLOSE } },
+            { Game1.GameRank.Medium, new int[] { Game_Config.BG_SPEED_NORMAL_DEEP, Game_Config.BG_SPEED_NORMAL_MIDDLE, Game_Config.BG_SPEED_NORMAL_CLOSE } },
+            { Game1.GameRank.Masster, new int[] { Game_Config.BG_SPEED_MASSTER_DEEP, Game_Config.BG_SPEED_MASSTER_MIDDLE, Game_Config.BG_SPEED_MASSTER_CLOSE } },
+            { Game1.GameRank.Gourmet, new int[] { Game_Config.BG_SPEED_GOURMET_DEEP, Game_Config.BG_SPEED_GOURMET_MIDDLE, Game_Config.BG_SPEED_GOURMET_CLOSE } },
+            { Game1.GameRank.Endless, new int[] { Game_Config.BG_SPEED_ENDLESS_DEEP, Game_Config.BG_SPEED_ENDLESS_MIDDLE, Game_Config.BG_SPEED_ENDLESS_CLOSE } },
+            { Game1.GameRank.SuddenDeath, new int[] { Game_Config.BG_SPEED_SD_DEEP, Game_Config.BG_SPEED_SD_MIDDLE, Game_Config.BG_SPEED_SD_CLOSE } }
+        };
+
+        static readonly Dictionary<Game1.GameRank, int[]> StageErosion = new Dictionary<Game1.GameRank, int[]>
+        {
+            { Game1.GameRank.Easy, new int[] { Game_Config.BG_ERODE_EASY_DEEP, Game_Config.BG_ERODE_EASY_MIDDLE, Game_Config.BG_ERODE_EASY_CLOSE } },
+            { Game1.GameRank.Medium, new int[] { Game_Config.BG_ERODE_NORMAL_DEEP, Game_Config.BG_ERODE_NORMAL_MIDDLE, Game_Config.BG_ERODE_NORMAL_CLOSE } },
+            { Game1.GameRank.Masster, new int[] { Game_Config.BG_ERODE_MASSTER_DEEP, Game_Config.BG_ERODE_MASSTER_MIDDLE, Game_Config.BG_ERODE_MASSTER_CLOSE } },
+            { Game1.GameRank.Gourmet, new int[] { Game_Config.BG_ERODE_GOURMET_DEEP, Game_Config.BG_ERODE_GOURMET_DEEP, Game_Config.BG_ERODE_GOURMET_DEEP } },
+            { Game1.GameRank.Endless, new int[] { Game_Config.BG_ERODE_ENDLESS_DEEP, Game_Config.BG_ERODE_ENDLESS_MIDDLE, Game_Config.BG_ERODE_ENDLESS_CLOSE } },
+            { Game1.GameRank.SuddenDeath, new int[] { Game_Config.BG_ERODE_SD_DEEP, Game_Config.BG_ERODE_SD_MIDDLE, Game_Config.BG_ERODE_SD_CLOSE } }
+        };
+
+        /// <summary>
+        /// A new object of that type, through its spawner constructor.
+        /// </summary>
+        AbstractCollidables Spawn(AbstractCollidables.CollectibleType type)
+        {
+            switch (type)
+            {
+                case AbstractCollidables.CollectibleType.Asteroid: return new Asteroid(this);
+                case AbstractCollidables.CollectibleType.BlackHole: return new BlackHole(this);
+                case AbstractCollidables.CollectibleType.UFO: return new Ufo(this);
+                case AbstractCollidables.CollectibleType.Mine: return new Mine(this);
+                case AbstractCollidables.CollectibleType.Missile: return new Missile(this);
+                case AbstractCollidables.CollectibleType.Satellite: return new Satellite(this);
+                case AbstractCollidables.CollectibleType.Debris: return new Debris(this);
+                case AbstractCollidables.CollectibleType.WeirdAsteroid: return new WeirdAsteroid(this);
+                case AbstractCollidables.CollectibleType.MiniDebris: return new MiniDebris(this);
+                case AbstractCollidables.CollectibleType.SmallMissile: return new SmallMissile(this);
+                case AbstractCollidables.CollectibleType.Anchovy: return new Anchovy(this);
+                case AbstractCollidables.CollectibleType.BellPepper: return new BellPepper(this);
+                case AbstractCollidables.CollectibleType.Ham: return new Ham(this);
+                case AbstractCollidables.CollectibleType.Pepperoni: return new Pepperoni(this);
+                default: return null;
+            }
         }
 
         public void Update(GameTime gameTime, KeyboardInputController keyboard, UserInputController controller)
@@ -104,20 +212,223 @@ namespace Meteor
             introTimeRemaining -= gameTime.ElapsedGameTime;
 
             player.Update(gameTime);
+            // The player has seen the hit by now, and its red flash is armed.
+            player.isHit = false;
             Background.Update(gameTime);
             effects.Update(gameTime);
             scoreDisplay.Update(gameTime);
+            cues.RemoveAll(cue => !cue.IsPlaying);
+
+            if (shakePower >= 1)
+            {
+                ShakeOffSet = new Vector2((float)(random.NextDouble() - 0.5) * shakePower, (float)(random.NextDouble() - 0.5) * shakePower);
+                shakePower *= SHAKE_DECAY;
+            }
+            else
+            {
+                ShakeOffSet = Vector2.Zero;
+            }
+
+            if (isGameStarted)
+            {
+                UpdateRound(gameTime);
+            }
 
             for (int i = collidables.Count - 1; i >= 0; i--)
             {
                 AbstractCollidables collidable = collidables[i];
                 collidable.Update(gameTime);
-                if (collidable.collectibleType == AbstractCollidables.CollectibleType.ModeSelect &&
-                    player.BoundingCircle.Intersects(collidable.BoundingRectangle))
+                if (collidable.introduced && LeftScreen(collidable))
                 {
-                    CollectModeChoice(collidable);
-                    break;
+                    collidables.RemoveAt(i);
                 }
+                else if (collidable.collectibleType == AbstractCollidables.CollectibleType.ModeSelect)
+                {
+                    if (Touches(collidable))
+                    {
+                        CollectModeChoice(collidable);
+                        break;
+                    }
+                }
+                else if (player.isAlive && Touches(collidable))
+                {
+                    Collide(collidable, controller);
+                }
+            }
+        }
+
+        void UpdateRound(GameTime gameTime)
+        {
+            timeRemaining -= gameTime.ElapsedGameTime;
+            for (int i = tips.Count - 1; i >= 0; i--)
+            {
+                tips[i].Update(gameTime);
+                if (tips[i].TimeRemaining < TimeSpan.Zero)
+                    tips.RemoveAt(i);
+            }
+
+            if (!player.isAlive)
+            {
+                if (!isGameOver)
+                {
+                    isGameOver = true;
+                    effects.AddRockExplosion(player.position);
+                    PlayCue("Explosion");
+                }
+                return;
+            }
+
+            if (timeRemaining < TimeSpan.Zero)
+            {
+                if (timeRemaining.TotalSeconds < -EARTH_RISE_TIME)
+                {
+                    isGameCompleted = true;
+                }
+            }
+            else
+            {
+                SpaceStage due = (SpaceStage)Math.Min(2, (int)((ROUND_TIME - timeRemaining.TotalSeconds) / (ROUND_TIME / 3)));
+                if (due != stage)
+                {
+                    StartStage(due);
+                }
+                SpawnDue(gameTime);
+            }
+
+            erosionOwed += Background.Erosion * (float)gameTime.ElapsedGameTime.TotalSeconds;
+            if (erosionOwed >= 1)
+            {
+                player.AddPoints(-(int)erosionOwed);
+                erosionOwed -= (int)erosionOwed;
+            }
+
+            AddTrails();
+        }
+
+        void SpawnDue(GameTime gameTime)
+        {
+            timeToNextSpawn -= gameTime.ElapsedGameTime;
+            while (timeToNextSpawn <= TimeSpan.Zero && spawnQueue.Count > 0)
+            {
+                AbstractCollidables spawned = Spawn(spawnQueue[0]);
+                spawnQueue.RemoveAt(0);
+                timeToNextSpawn += spawnInterval;
+                if (spawned == null)
+                    continue;
+                collidables.Add(spawned);
+                // The first helpful and the first harmful object each raise their tip.
+                if (spawned.PointValue() > 0 && !shownHelpfulTip)
+                {
+                    shownHelpfulTip = true;
+                    tips.Add(new CollectibleTip(false));
+                }
+                else if (spawned.PointValue() < 0 && !shownHarmfulTip)
+                {
+                    shownHarmfulTip = true;
+                    tips.Add(new CollectibleTip(true));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Rocks fall off the meteor in deep space; it burns from the middle stage on, and its
+        /// front catches fire in close space. The grains fly at the background's speed.
+        /// </summary>
+        void AddTrails()
+        {
+            float speed = Background.Speed / 10;
+            float radius = player.BoundingCircle.Radius;
+            Vector2 deviation = new Vector2((float)(random.NextDouble() * 2 - 1) * radius, (float)(random.NextDouble() * 2 - 1) * radius / 2);
+            Vector2 maxDeviation = new Vector2(radius, radius / 2);
+            effects.AddRockTrail(player.position + deviation, speed);
+            if (stage >= SpaceStage.MiddleSpace)
+                effects.AddFireTrail(player.position, deviation, maxDeviation, player.meteorScale * 5, speed);
+            if (stage == SpaceStage.CloseSpace)
+                effects.AddFrontalFire(player.position + new Vector2(0, radius / 2), deviation, maxDeviation, player.meteorScale * 5, speed);
+            if (player.IsInvulnerable)
+            {
+                effects.AddShinyTrail(player.position + deviation, speed, player.meteorScale);
+                effects.AddGreenStarTrail(player.position, 2, player.meteorScale);
+            }
+        }
+
+        bool LeftScreen(AbstractCollidables collidable)
+        {
+            float extent = Math.Max(collidable.BoundingCircle.Radius, Math.Max(collidable.BoundingRectangle.Width, collidable.BoundingRectangle.Height));
+            return collidable.Position.Y < -extent || collidable.Position.X < -extent ||
+                collidable.Position.X > Game.GraphicsDevice.Viewport.Width + extent;
+        }
+
+        /// <summary>
+        /// Objects that size themselves by localBounds have no radius, and are hit by their
+        /// rectangle.
+        /// </summary>
+        bool Touches(AbstractCollidables collidable)
+        {
+            if (collidable.BoundingCircle.Radius > 0)
+                return player.BoundingCircle.Intersects(collidable.BoundingCircle);
+            return player.BoundingCircle.Intersects(collidable.BoundingRectangle);
+        }
+
+        void Collide(AbstractCollidables collidable, UserInputController controller)
+        {
+            int points = collidable.PointValue();
+            if (points > 0)
+            {
+                collidables.Remove(collidable);
+                player.AddPoints(points);
+                scoreDisplay.AddScore(points, collidable.Position);
+                player.AddStuck(collidable.Position, collidable.collectibleType, collidable.DebrisType);
+                for (int i = 0; i < SIPHON_ROCKS; i++)
+                {
+                    effects.AddSiphonRock(collidable.Position, collidable.BoundingCircle.Radius + 10, player.position, player.speed);
+                }
+                effects.AddSiphonPoints(collidable.Position, collidable.BoundingCircle.Radius + 10, player.position, SIPHON_SPEED, points / 10);
+                PlayCue("Collect");
+            }
+            else if (collidable.collectibleType == AbstractCollidables.CollectibleType.BlackHole)
+            {
+                player.AddPoints(points);
+                if (!player.IsInvulnerable)
+                    scoreDisplay.AddBlackHole(points, collidable.Position);
+            }
+            else if (points < 0)
+            {
+                collidables.Remove(collidable);
+                effects.AddExplosion(collidable.Position, 1f);
+                if (player.IsInvulnerable)
+                {
+                    effects.AddStarSpark(player.position, collidable.Position);
+                    return;
+                }
+                effects.AddSpark(player.position, collidable.Position);
+                player.AddPoints(points);
+                scoreDisplay.AddScore(points, collidable.Position);
+                shakePower = SHAKE_POWER;
+                if (controller != null)
+                    controller.VibrateController(HIT_RUMBLE, HIT_RUMBLE_TIME);
+                player.isHit = true;
+                player.IsInvulnerable = true;
+                player.TimeForInvulnerability = TimeSpan.Zero;
+                for (int i = 0; i < CIRCLING_STARS; i++)
+                {
+                    effects.AddCirclingStars(player);
+                }
+                PlayCue("Hit");
+            }
+        }
+
+        /// <summary>
+        /// Plays a cue and holds it, so pausing reaches it; muted, as Audio.PlayCue, it plays
+        /// nothing.
+        /// </summary>
+        void PlayCue(string name)
+        {
+            if (!Audio.isMuted)
+            {
+                Cue cue = Audio.GetCue(name);
+                cue.Play();
+                cues.Add(cue);
             }
         }
 
@@ -177,13 +488,51 @@ namespace Meteor
             effects.Draw(gameTime, spriteBatch);
             player.Draw(gameTime, spriteBatch);
             scoreDisplay.Draw(gameTime, spriteBatch);
+            if (isGameStarted)
+            {
+                DrawHud(graphicsDevice, spriteBatch);
+            }
+        }
+
+        /// <summary>
+        /// The score at the top left and the mass at the top right, each a label over its digits;
+        /// under them the tips, collect on the left and avoid on the right, each pointing down to
+        /// where the objects come in.
+        /// </summary>
+        void DrawHud(GraphicsDevice graphicsDevice, SpriteBatch spriteBatch)
+        {
+            Rectangle safe = graphicsDevice.Viewport.TitleSafeArea;
+            spriteBatch.Draw(Textures.score, new Vector2(safe.Left + 20, safe.Top + 20), Color.White);
+            DrawNumber(spriteBatch, scoreDisplay.GetFinalScore(), new Vector2(safe.Left + 20, safe.Top + 20 + Textures.score.Height));
+            string mass = player.CurrentMass.ToString();
+            float massWidth = mass.Length * Textures.numbers[0].Width;
+            spriteBatch.Draw(Textures.size, new Vector2(safe.Right - 20 - Textures.size.Width, safe.Top + 20), Color.White);
+            DrawNumber(spriteBatch, player.CurrentMass, new Vector2(safe.Right - 20 - massWidth, safe.Top + 20 + Textures.size.Height));
+            foreach (CollectibleTip tip in tips)
+            {
+                Texture2D text = tip.Harmful ? Textures.avoidThese : Textures.getThese;
+                float x = graphicsDevice.Viewport.Width * (tip.Harmful ? 0.75f : 0.25f);
+                float alpha = (float)Math.Min(1, tip.TimeRemaining.TotalSeconds);
+                spriteBatch.Draw(text, new Vector2(x - text.Width / 2, graphicsDevice.Viewport.Height * 0.6f), Color.White * alpha);
+                spriteBatch.Draw(Textures.getAvoidArrow, new Vector2(x - Textures.getAvoidArrow.Width / 2, graphicsDevice.Viewport.Height * 0.6f + text.Height), Color.White * alpha);
+            }
+        }
+
+        void DrawNumber(SpriteBatch spriteBatch, int value, Vector2 position)
+        {
+            foreach (char digit in value.ToString())
+            {
+                Texture2D texture = Textures.numbers[digit - '0'];
+                spriteBatch.Draw(texture, position, Color.White);
+                position.X += texture.Width;
+            }
         }
 
         public void PauseAudio()
         {
             foreach (Cue cue in cues)
             {
-                if (cue.IsPlaying)
+                if (cue.IsPlaying && !cue.IsPaused)
                     cue.Pause();
             }
         }

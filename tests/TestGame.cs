@@ -82,6 +82,28 @@ namespace Meteor.Tests
         }
 
         /// <summary>
+        /// From the logo into a round of that rank, through the menu.
+        /// </summary>
+        public void StartRound(GameRank rank)
+        {
+            OpenMenu();
+            QueuedRank = rank;
+            Collect(1);
+            Step();
+        }
+
+        /// <summary>
+        /// Puts an object of the round right on the meteor.
+        /// </summary>
+        public AbstractCollidables Hit(AbstractCollidables collidable)
+        {
+            collidable.Position = Level.player.position;
+            Collidables.Add(collidable);
+            Step();
+            return collidable;
+        }
+
+        /// <summary>
         /// Flies the meteor onto the menu choice of that type.
         /// </summary>
         public void Collect(int menuType)
