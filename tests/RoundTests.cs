@@ -15,6 +15,7 @@ namespace Meteor.Tests
                 game.StartRound(Game1.GameRank.Easy);
                 Level level = game.Level;
                 Assert.Equal(Game_Config.BG_SPEED_EASY_DEEP, level.Background.TargetSpeed);
+                game.Hit(new Asteroid(level));
                 bool sawMiddle = false;
                 while (!level.isGameCompleted)
                 {
@@ -57,7 +58,7 @@ namespace Meteor.Tests
         {
             using (TestGame game = new TestGame())
             {
-                game.StartRound(Game1.GameRank.Masster);
+                game.StartRound(Game1.GameRank.Easy);
                 Player player = game.Level.player;
                 player.CurrentMass = 50000;
                 game.Hit(new Mine(game.Level));
@@ -71,6 +72,8 @@ namespace Meteor.Tests
                 Assert.Equal(mass, player.CurrentMass);
                 game.Step(320, 16);
                 Assert.False(player.IsInvulnerable);
+                game.Collidables.Clear();
+                mass = player.CurrentMass;
                 game.Hit(new BlackHole(game.Level));
                 Assert.True(player.CurrentMass <= mass + Enemy_Config.POINTS_BlackHole);
             }
