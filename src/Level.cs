@@ -50,6 +50,12 @@ namespace Meteor
         const int SIPHON_ROCKS = 5;
         const int SIPHON_SPEED = 8;
         const int CIRCLING_STARS = 10;
+        /// <summary>
+        /// A Sudden Death pattern starts this far below the screen, and its pieces rise at
+        /// PATTERN_SPEED pixels per update.
+        /// </summary>
+        const int PATTERN_DEPTH = 60;
+        const float PATTERN_SPEED = 3f;
 
         public Game1 Game;
         public Random random;
@@ -78,6 +84,11 @@ namespace Meteor
         /// </summary>
         float erosionOwed;
         SpaceStage stage;
+        /// <summary>
+        /// Checkpoints survived in Endless and Sudden Death; each is a stage of its own, deep,
+        /// middle and close in turn.
+        /// </summary>
+        int checkpoint;
         /// <summary>
         /// The objects still to come in this stage, in random order, one every spawnInterval.
         /// </summary>
@@ -137,27 +148,44 @@ namespace Meteor
             Game.Rank = Game.QueuedRank;
             isGameStarted = true;
             player.CurrentMass = Player.BASE_MASS;
-            timeRemaining = TimeSpan.FromSeconds(ROUND_TIME);
+            checkpoint = 0;
+            timeRemaining = IsCheckpointRank ? StageTime : TimeSpan.FromSeconds(ROUND_TIME);
             StartStage(SpaceStage.DeepSpace);
         }
 
         /// <summary>
-        /// Sets the stage's speed and erosion and queues its objects, spread over the stage.
+        /// Endless and Sudden Death have no end of time: they run checkpoint after checkpoint,
+        /// and timeRemaining counts down to the next one.
+        /// </summary>
+        bool IsCheckpointRank
+        {
+            get { return Game.Rank == Game1.GameRank.Endless || Game.Rank == Game1.GameRank.SuddenDeath; }
+        }
+
+        TimeSpan StageTime
+        {
+            get { return IsCheckpointRank ? TimeSpan.FromMilliseconds(Game_Config.TIME_ENDLESS_CHECKPOINT) : TimeSpan.FromSeconds(ROUND_TIME / 3); }
+        }
+
+        /// <summary>
+        /// Sets the stage's speed and erosion, each raised by every checkpoint passed, and queues
+        /// its objects, spread over the stage.
         /// </summary>
         void StartStage(SpaceStage newStage)
         {
             stage = newStage;
-            Background.TargetSpeed = StageSpeeds[Game.Rank][(int)stage];
-            Background.Erosion = StageErosion[Game.Rank][(int)stage];
+            int speedAdd = Game.Rank == Game1.GameRank.SuddenDeath ? Game_Config.BG_SPEED_SD_ADD : Game_Config.BG_SPEED_ENDLESS_ADD;
+            Background.TargetSpeed = StageSpeeds[Game.Rank][(int)stage] + speedAdd * checkpoint;
+            Background.Erosion = StageErosion[Game.Rank][(int)stage] + Game_Config.BG_ERODE_ENDLESS_ADD * checkpoint;
             spawnQueue.Clear();
             foreach (AbstractCollidables.CollectibleType type in Enum.GetValues(typeof(AbstractCollidables.CollectibleType)))
             {
-                for (int i = Spawn_Config.getValue(Game.Rank, stage, type, 0); i > 0; i--)
+                for (int i = Spawn_Config.getValue(Game.Rank, stage, type, checkpoint); i > 0; i--)
                 {
                     spawnQueue.Insert(random.Next(spawnQueue.Count + 1), type);
                 }
             }
-            TimeSpan stageTime = TimeSpan.FromSeconds(ROUND_TIME / 3) - TimeSpan.FromMilliseconds(Game_Config.TIME_BEFORE_STUFF_SPAWNS);
+            TimeSpan stageTime = StageTime - TimeSpan.FromMilliseconds(Game_Config.TIME_BEFORE_STUFF_SPAWNS);
             spawnInterval = spawnQueue.Count > 0 ? TimeSpan.FromTicks(stageTime.Ticks / spawnQueue.Count) : stageTime;
             timeToNextSpawn = TimeSpan.FromMilliseconds(Game_Config.TIME_BEFORE_STUFF_SPAWNS);
         }
@@ -183,9 +211,17 @@ namespace Meteor
         };
 
         /// <summary>
-        /// A new object of that type, through its spawner constructor.
+        /// A new object of that type, through its spawner constructor, or a pattern's pieces.
         /// </summary>
-        AbstractCollidables Spawn(AbstractCollidables.CollectibleType type)
+        IEnumerable<AbstractCollidables> Spawn(AbstractCollidables.CollectibleType type)
+        {
+            if (type == AbstractCollidables.CollectibleType.Pattern)
+                return SpawnPattern();
+            AbstractCollidables spawned = SpawnOne(type);
+            return spawned == null ? new AbstractCollidables[0] : new AbstractCollidables[] { spawned };
+        }
+
+        AbstractCollidables SpawnOne(AbstractCollidables.CollectibleType type)
         {
             switch (type)
             {
@@ -205,6 +241,63 @@ namespace Meteor
                 case AbstractCollidables.CollectibleType.Pepperoni: return new Pepperoni(this);
                 default: return null;
             }
+        }
+
+        /// <summary>
+        /// One of five formations, built below the screen with the positioned constructors, rising
+        /// in: a wall of mines with asteroids in its gap, an arrow of debris led by a weird
+        /// asteroid, a stream of mini debris that ends in a black hole, missiles with small
+        /// missiles crossing from the sides, or two saucers weaving around a satellite.
+        /// </summary>
+        List<AbstractCollidables> SpawnPattern()
+        {
+            List<AbstractCollidables> pieces = new List<AbstractCollidables>();
+            int width = Game.GraphicsDevice.Viewport.Width;
+            float bottom = Game.GraphicsDevice.Viewport.Height + PATTERN_DEPTH;
+            float x = random.Next(width / 5, width * 4 / 5);
+            Vector2 up = new Vector2(0, -PATTERN_SPEED);
+            switch (random.Next(5))
+            {
+                case 0:
+                    for (int i = 0; i < 8; i++)
+                    {
+                        Vector2 slot = new Vector2(x + (i - 4) * 90, bottom);
+                        if (i == 3 || i == 4)
+                            pieces.Add(new Asteroid(this, slot, up));
+                        else
+                            pieces.Add(new Mine(this, slot));
+                    }
+                    break;
+                case 1:
+                    pieces.Add(new WeirdAsteroid(this, new Vector2(x, bottom), up));
+                    for (int i = 1; i <= 3; i++)
+                    {
+                        pieces.Add(new Debris(this, new Vector2(x - i * 60, bottom + i * 60), up));
+                        pieces.Add(new Debris(this, new Vector2(x + i * 60, bottom + i * 60), up));
+                    }
+                    break;
+                case 2:
+                    for (int i = 0; i < 6; i++)
+                    {
+                        pieces.Add(new MiniDebris(this, new Vector2(x, bottom + i * 40), up));
+                    }
+                    pieces.Add(new BlackHole(this, new Vector2(x, bottom + 6 * 40 + 60)));
+                    break;
+                case 3:
+                    for (int i = -1; i <= 1; i++)
+                    {
+                        pieces.Add(new Missile(this, new Vector2(x + i * 150, bottom)));
+                    }
+                    pieces.Add(new SmallMissile(this, new Vector2(0, bottom), new Vector2(1, -1)));
+                    pieces.Add(new SmallMissile(this, new Vector2(width, bottom), new Vector2(-1, -1)));
+                    break;
+                default:
+                    pieces.Add(new Ufo(this, new Vector2(width / 2, bottom), 0, false));
+                    pieces.Add(new Ufo(this, new Vector2(width / 2, bottom), 0, true));
+                    pieces.Add(new Satellite(this, new Vector2(x, bottom + 100)));
+                    break;
+            }
+            return pieces;
         }
 
         public void Update(GameTime gameTime, KeyboardInputController keyboard, UserInputController controller)
@@ -272,13 +365,27 @@ namespace Meteor
                 if (!isGameOver)
                 {
                     isGameOver = true;
-                    effects.AddRockExplosion(player.position);
+                    if (Game.Rank == Game1.GameRank.SuddenDeath)
+                        effects.AddSuddenDeathExplosion(player.position);
+                    else
+                        effects.AddRockExplosion(player.position);
                     PlayCue("Explosion");
                 }
                 return;
             }
 
-            if (timeRemaining < TimeSpan.Zero)
+            if (IsCheckpointRank)
+            {
+                if (timeRemaining <= TimeSpan.Zero)
+                {
+                    checkpoint++;
+                    scoreDisplay.AddScore(Game.Rank == Game1.GameRank.SuddenDeath ? Game_Config.SD_EXTRA_POINTS : Game_Config.ENDLESS_EXTRA_POINTS, player.position);
+                    timeRemaining += StageTime;
+                    StartStage((SpaceStage)(checkpoint % 3));
+                }
+                SpawnDue(gameTime);
+            }
+            else if (timeRemaining < TimeSpan.Zero)
             {
                 if (timeRemaining.TotalSeconds < -EARTH_RISE_TIME)
                 {
@@ -310,23 +417,27 @@ namespace Meteor
             timeToNextSpawn -= gameTime.ElapsedGameTime;
             while (timeToNextSpawn <= TimeSpan.Zero && spawnQueue.Count > 0)
             {
-                AbstractCollidables spawned = Spawn(spawnQueue[0]);
+                IEnumerable<AbstractCollidables> spawns = Spawn(spawnQueue[0]);
                 spawnQueue.RemoveAt(0);
                 timeToNextSpawn += spawnInterval;
-                if (spawned == null)
-                    continue;
-                collidables.Add(spawned);
-                // The first helpful and the first harmful object each raise their tip.
-                if (spawned.PointValue() > 0 && !shownHelpfulTip)
-                {
-                    shownHelpfulTip = true;
-                    tips.Add(new CollectibleTip(false));
-                }
-                else if (spawned.PointValue() < 0 && !shownHarmfulTip)
-                {
-                    shownHarmfulTip = true;
-                    tips.Add(new CollectibleTip(true));
-                }
+                foreach (AbstractCollidables spawned in spawns)
+                    AddSpawned(spawned);
+            }
+        }
+
+        void AddSpawned(AbstractCollidables spawned)
+        {
+            collidables.Add(spawned);
+            // The first helpful and the first harmful object each raise their tip.
+            if (spawned.PointValue() > 0 && !shownHelpfulTip)
+            {
+                shownHelpfulTip = true;
+                tips.Add(new CollectibleTip(false));
+            }
+            else if (spawned.PointValue() < 0 && !shownHarmfulTip)
+            {
+                shownHarmfulTip = true;
+                tips.Add(new CollectibleTip(true));
             }
         }
 
