@@ -34,6 +34,11 @@ namespace Meteor
         /// </summary>
         const int EARTH_RISE_TIME = 5;
         /// <summary>
+        /// Seconds after the time runs out that the open Face bites the pizza, before the Gourmet
+        /// round completes.
+        /// </summary>
+        const int PIZZA_BITE_TIME = 4;
+        /// <summary>
         /// Screen shake in pixels on a hit, shrinking by SHAKE_DECAY every update.
         /// </summary>
         const float SHAKE_POWER = 20f;
@@ -89,6 +94,7 @@ namespace Meteor
         /// middle and close in turn.
         /// </summary>
         int checkpoint;
+        bool pizzaEaten;
         /// <summary>
         /// The objects still to come in this stage, in random order, one every spawnInterval.
         /// </summary>
@@ -151,6 +157,12 @@ namespace Meteor
             checkpoint = 0;
             timeRemaining = IsCheckpointRank ? StageTime : TimeSpan.FromSeconds(ROUND_TIME);
             StartStage(SpaceStage.DeepSpace);
+            if (Game.Rank == Game1.GameRank.Gourmet)
+            {
+                // The wanted topping's constellation rises from below the screen; Background
+                // brings on the next one.
+                Background.AddConstellation(Game.GraphicsDevice.Viewport.Height);
+            }
         }
 
         /// <summary>
@@ -238,6 +250,7 @@ namespace Meteor
                 case AbstractCollidables.CollectibleType.Anchovy: return new Anchovy(this);
                 case AbstractCollidables.CollectibleType.BellPepper: return new BellPepper(this);
                 case AbstractCollidables.CollectibleType.Ham: return new Ham(this);
+                case AbstractCollidables.CollectibleType.Mushroom: return new Mushroom(this);
                 case AbstractCollidables.CollectibleType.Pepperoni: return new Pepperoni(this);
                 default: return null;
             }
@@ -387,6 +400,11 @@ namespace Meteor
             }
             else if (timeRemaining < TimeSpan.Zero)
             {
+                if (Game.Rank == Game1.GameRank.Gourmet && !pizzaEaten && timeRemaining.TotalSeconds < -PIZZA_BITE_TIME)
+                {
+                    pizzaEaten = true;
+                    effects.AddPizzaExplosion(player.position);
+                }
                 if (timeRemaining.TotalSeconds < -EARTH_RISE_TIME)
                 {
                     isGameCompleted = true;
@@ -419,7 +437,12 @@ namespace Meteor
             {
                 IEnumerable<AbstractCollidables> spawns = Spawn(spawnQueue[0]);
                 spawnQueue.RemoveAt(0);
-                timeToNextSpawn += spawnInterval;
+                // Toppings come GOURMET_SPACE_INTERVAL apart, give or take the variation.
+                if (Game.Rank == Game1.GameRank.Gourmet)
+                    timeToNextSpawn += TimeSpan.FromMilliseconds(Game_Config.GOURMET_SPACE_INTERVAL +
+                        random.Next(-Game_Config.GOURMET_SPACE_VARIATION, Game_Config.GOURMET_SPACE_VARIATION + 1));
+                else
+                    timeToNextSpawn += spawnInterval;
                 foreach (AbstractCollidables spawned in spawns)
                     AddSpawned(spawned);
             }
@@ -484,7 +507,11 @@ namespace Meteor
         void Collide(AbstractCollidables collidable, UserInputController controller)
         {
             int points = collidable.PointValue();
-            if (points > 0)
+            if (Game.Rank == Game1.GameRank.Gourmet && points > 0)
+            {
+                CatchTopping(collidable);
+            }
+            else if (points > 0)
             {
                 collidables.Remove(collidable);
                 player.AddPoints(points);
@@ -527,6 +554,42 @@ namespace Meteor
                 }
                 PlayCue("Hit");
             }
+        }
+
+        /// <summary>
+        /// A topping of the kind the constellation of the moment shows is good, any other is bad;
+        /// either way it sticks to the pizza.
+        /// </summary>
+        void CatchTopping(AbstractCollidables topping)
+        {
+            collidables.Remove(topping);
+            if (topping.collectibleType == WantedTopping())
+            {
+                GoodToppings++;
+                scoreDisplay.AddScore(Enemy_Config.POINTS_GOURMETGOOD, topping.Position);
+            }
+            else
+            {
+                BadToppings++;
+                scoreDisplay.AddScore(Enemy_Config.POINTS_GOURMETBAD, topping.Position);
+            }
+            player.AddStuck(topping.Position, topping.collectibleType, topping.DebrisType);
+            PlayCue("Collect");
+        }
+
+        /// <summary>
+        /// The newest constellation that has come up far enough to show, or, before any has, the
+        /// one on its way.
+        /// </summary>
+        AbstractCollidables.CollectibleType WantedTopping()
+        {
+            List<BackgroundConstellation> constellations = Background.constellations;
+            for (int i = constellations.Count - 1; i >= 0; i--)
+            {
+                if (constellations[i].Ready)
+                    return constellations[i].Type;
+            }
+            return constellations.Count > 0 ? constellations[0].Type : AbstractCollidables.CollectibleType.None;
         }
 
         /// <summary>

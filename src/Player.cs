@@ -454,6 +454,10 @@ namespace Meteor
                 // in CollectibleType. Each topping gets a random value in [0, 0.8). Types not
                 // listed here attach nothing.
                 stuckMeteors.Add(new StuckPizzaTopping((float)Math.Atan2(temp.Y, temp.X), 0.0f, (int)collectibleType, (float)level.random.NextDouble() * 0.8f));
+                // Past GOURMET_MIN_TOPPINGS, the oldest topping falls off.
+                List<StuckCollectibles> toppings = stuckMeteors.FindAll(stuck => stuck is StuckPizzaTopping);
+                if (toppings.Count > Game_Config.GOURMET_MIN_TOPPINGS)
+                    stuckMeteors.Remove(toppings[0]);
             }
         }
 

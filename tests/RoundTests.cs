@@ -17,9 +17,9 @@ namespace Meteor.Tests
                 Assert.Equal(Game_Config.BG_SPEED_EASY_DEEP, level.Background.TargetSpeed);
                 game.Hit(new Asteroid(level));
                 bool sawMiddle = false;
-                while (!level.isGameCompleted)
+                for (int i = 0; i < 3000 && !level.isGameCompleted; i++)
                 {
-                    Assert.True(level.timeRemaining.TotalSeconds > -10);
+                    Assert.Equal("InGame", game.State);
                     level.player.IsInvulnerable = true;
                     level.player.TimeForInvulnerability = TimeSpan.Zero;
                     game.Step(1, 50);
