@@ -229,8 +229,7 @@ namespace Meteor
         {
             if (type == AbstractCollidables.CollectibleType.Pattern)
                 return SpawnPattern();
-            AbstractCollidables spawned = SpawnOne(type);
-            return spawned == null ? new AbstractCollidables[0] : new AbstractCollidables[] { spawned };
+            return new AbstractCollidables[] { SpawnOne(type) };
         }
 
         AbstractCollidables SpawnOne(AbstractCollidables.CollectibleType type)
@@ -252,6 +251,7 @@ namespace Meteor
                 case AbstractCollidables.CollectibleType.Ham: return new Ham(this);
                 case AbstractCollidables.CollectibleType.Mushroom: return new Mushroom(this);
                 case AbstractCollidables.CollectibleType.Pepperoni: return new Pepperoni(this);
+                // Spawn_Config counts no other type.
                 default: return null;
             }
         }

@@ -80,8 +80,7 @@ namespace Meteor.Tests
             {
                 game.OpenMenu();
                 game.Press(Keys.Escape);
-                Assert.True((bool)typeof(Microsoft.Xna.Framework.Game).GetField("_shouldExit",
-                    System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(game));
+                Assert.True(TestGame.Field<bool>(game, "_shouldExit"));
             }
         }
     }

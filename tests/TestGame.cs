@@ -61,10 +61,17 @@ namespace Meteor.Tests
             get { return Field<Level>(this, "level"); }
         }
 
+        /// <summary>
+        /// A private field of the owner or of a class it derives from.
+        /// </summary>
         public static T Field<T>(object owner, string name)
         {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.FlattenHierarchy)?.GetValue(owner)
-                ?? (T)typeof(Game1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+            for (Type type = owner.GetType(); ; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
+                if (field != null)
+                    return (T)field.GetValue(owner);
+            }
         }
 
         /// <summary>
@@ -78,7 +85,7 @@ namespace Meteor.Tests
 
         public List<AbstractCollidables> Collidables
         {
-            get { return (List<AbstractCollidables>)typeof(Level).GetField("collidables", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Level); }
+            get { return Field<List<AbstractCollidables>>(Level, "collidables"); }
         }
 
         /// <summary>
