@@ -83,5 +83,34 @@ namespace Meteor.Tests
                 Assert.True(TestGame.Field<bool>(game, "_shouldExit"));
             }
         }
+
+        [Fact]
+        public void MTogglesMute()
+        {
+            using (TestGame game = new TestGame())
+            {
+                game.OpenMenu();
+                game.Press(Keys.M);
+                Assert.True(Audio.isMuted);
+                Assert.True(MediaPlayer.IsMuted);
+                game.Press(Keys.M);
+                Assert.False(Audio.isMuted);
+                Assert.False(MediaPlayer.IsMuted);
+            }
+        }
+
+        [Fact]
+        public void F11TogglesFullScreen()
+        {
+            using (TestGame game = new TestGame())
+            {
+                game.OpenMenu();
+                Microsoft.Xna.Framework.GraphicsDeviceManager graphics = TestGame.Field<Microsoft.Xna.Framework.GraphicsDeviceManager>(game, "graphics");
+                game.Press(Keys.F11);
+                Assert.True(graphics.IsFullScreen);
+                game.Press(Keys.F11);
+                Assert.False(graphics.IsFullScreen);
+            }
+        }
     }
 }

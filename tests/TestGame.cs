@@ -31,6 +31,8 @@ namespace Meteor.Tests
                 TimeSpan elapsed = TimeSpan.FromMilliseconds(milliseconds);
                 total += elapsed;
                 GameTime gameTime = new GameTime(total, elapsed);
+                // As Game.Tick does before every Update: finished sounds go back to OpenAL.
+                FrameworkDispatcher.Update();
                 Update(gameTime);
                 Draw(gameTime);
             }
