@@ -225,9 +225,12 @@ namespace Meteor
             if (shakeTime.Ticks > 0)
             {
                 // Each axis gets an integer from -shakePower/2 to about +shakePower/2; with 9 that
-                // is -4 to +4. After the time runs out the last offset is kept rather than reset
-                // to zero.
+                // is -4 to +4. After the time runs out the offset returns to zero.
                 ShakeOffSet = new Vector2(random.Next() % shakePower - shakePower / 2, random.Next() % shakePower - shakePower / 2);
+            }
+            else
+            {
+                ShakeOffSet = Vector2.Zero;
             }
         }
         /// <summary>

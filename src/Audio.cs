@@ -55,7 +55,7 @@ namespace Meteor
 
             m_audioEngine.Update();
             Listener.Forward = new Vector3(0.0f, 0.0f, -1.0f);
-            Listener.Up = new Vector3(0.0f, 0.0f, 1.0f);
+            Listener.Up = new Vector3(0.0f, 1.0f, 0.0f);
         }
 
         /// <summary>

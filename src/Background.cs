@@ -52,7 +52,11 @@ namespace Meteor
             if (isFlashing)
             {
                 // Cycles the tint around the hue wheel: red to yellow, green, cyan, blue, magenta
-                // and back to red, one channel moving per update.
+                // and back to red, one channel moving per update. White, the tint when not flashing,
+                // is off the wheel, so the cycle starts again from red.
+                if (tintColor == Color.White)
+                    tintColor = new Color(255, 0, 0);
+
                 if (tintColor.R >= 255 && tintColor.G < 255 && tintColor.B < 255)
                 {
                     // The clamp checks COLOR_RATE but the step adds COLOR_RATE + 2; byte
@@ -239,7 +243,7 @@ namespace Meteor
                 {
                     for (int y = -((int)backScroll % Textures.Back.Height); y < level.Game.GraphicsDevice.Viewport.Height; y += Textures.Back.Height)
                     {
-                        spriteBatch.Draw(Textures.Back, new Vector2(x, y) + this.level.ShakeOffSet, Color.White * (currentSpeed / 5.0f));
+                        spriteBatch.Draw(Textures.Back, new Vector2(x, y) + this.level.ShakeOffSet, Color.White * (currentSpeed / 5.0f) * 0.4f);
                     }
                 }
                 // Early return avoids drawing the star layer twice.

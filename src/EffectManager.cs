@@ -449,7 +449,7 @@ namespace Meteor
             StaticParticle particle = new StaticParticle(Textures.InvincibilityGrain,
                                                          position,
                                                          new Vector2((float)Math.Cos(angle) * speed, (float)Math.Sin(angle) * speed),
-                                                         new Vector2((float)Math.Cos(angle) * -0.1f, (float)Math.Sin(angle) * speed * -0.1f),
+                                                         new Vector2((float)Math.Cos(angle) * speed * -0.1f, (float)Math.Sin(angle) * speed * -0.1f),
                                                          scale,
                                                          -0.002f,
                                                          (float)(level.random.NextDouble() * MathHelper.TwoPi),

@@ -61,7 +61,7 @@ namespace Meteor
             {
                 // Offsets fall in roughly -distance/2 to distance/2 on each axis; distance must be
                 // positive or the modulo throws. Scale lands between 0.15 and 0.65.
-                StaticParticle newEffect = new StaticParticle(Textures.Asteroid, position, new Vector2((rand.Next() % distance) - distance / 2, (rand.Next() % distance) - distance / 2), Vector2.Zero, (float)(rand.NextDouble() + 0.3f) / 2.0f, -0.005f, (float)(rand.NextDouble() * System.Math.PI * 2), 0f, 1f, 0f, (rand.Next() % 20) + 40);
+                StaticParticle newEffect = new StaticParticle(texture, position, new Vector2((rand.Next() % distance) - distance / 2, (rand.Next() % distance) - distance / 2), Vector2.Zero, (float)(rand.NextDouble() + 0.3f) / 2.0f, -0.005f, (float)(rand.NextDouble() * System.Math.PI * 2), 0f, 1f, 0f, (rand.Next() % 20) + 40);
                 effects.Add(newEffect);
             }
 

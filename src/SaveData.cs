@@ -51,9 +51,8 @@ namespace Meteor
 
 		public static bool IsNewScoreWorthy (int score, Game1.GameRank rank)
 		{
-			// True when the stored score is at least the new one, that is when the new score does
-			// not beat the record.
-			return highScores[(int)rank] >= score;
+			// True when the new score beats the stored record.
+			return score > highScores[(int)rank];
 		}
 
 		public static void AddNewHighScore (int score, Game1.GameRank rank)

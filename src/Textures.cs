@@ -27,7 +27,7 @@ namespace Meteor
         /// Written as each stage finishes. It only moves forward: None, Intro, Menu, Game, Ending,
         /// so a reader compares stages.
         /// </summary>
-        public static TextureLoadProgress currentLoadProgress;
+        public static volatile TextureLoadProgress currentLoadProgress;
 
         //Logo Animations
         public static Texture2D logoTeam;

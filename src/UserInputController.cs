@@ -166,6 +166,7 @@ namespace Meteor{
             if (intensity == 0 || intensity > currentIntensity || !isVibrating)
             {
                 vibrationTimeSpan = TimeSpan.FromSeconds(timeInSeconds);
+                currentIntensity = intensity;
 
                 GamePad.SetVibration(
                     controllingPlayer, intensity, intensity);
@@ -180,6 +181,7 @@ namespace Meteor{
         public void VibrateControllerOverride(float intensity, float timeInSeconds)
         {
             vibrationTimeSpan = TimeSpan.FromSeconds(timeInSeconds);
+            currentIntensity = intensity;
 
             GamePad.SetVibration(
                 controllingPlayer, intensity, intensity);

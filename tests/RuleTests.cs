@@ -65,6 +65,10 @@ namespace Meteor.Tests
                 Assert.Null(InputManager.ControllerInput);
                 InputManager.VibrateControllerOverride(1, 1);
                 TestGame.Hold();
+                UserInputController pad = UserInputController.GetUserInputController(PlayerIndex.One);
+                pad.VibrateController(1, 5);
+                pad.VibrateController(.5f, .1f);
+                Assert.Equal(TimeSpan.FromSeconds(5), TestGame.Field<TimeSpan>(pad, "vibrationTimeSpan"));
             }
         }
 
@@ -89,6 +93,9 @@ namespace Meteor.Tests
                 game.Step();
                 Assert.Equal(15 + 5 + 5 + 4 + 8 + 1, queue.Count);
                 Assert.Equal(Game_Config.BG_SPEED_NORMAL_CLOSE, level.Background.TargetSpeed);
+                level.Background.isFlashing = true;
+                game.Step();
+                Assert.NotEqual(Color.White, TestGame.Field<Color>(level.Background, "tintColor"));
             }
         }
 
@@ -125,6 +132,8 @@ namespace Meteor.Tests
             SaveData.SelectStorage(Microsoft.Xna.Framework.PlayerIndex.One);
             Assert.True(SpinWait.SpinUntil(() => SaveData.storageDevice != null, 2000));
             SaveData.AddNewHighScore(1234, Game1.GameRank.Gourmet);
+            Assert.True(SaveData.IsNewScoreWorthy(1235, Game1.GameRank.Gourmet));
+            Assert.False(SaveData.IsNewScoreWorthy(1234, Game1.GameRank.Gourmet));
             SaveData.OrderGameSave();
             Thread.Sleep(300);
             Assert.False(File.Exists(file));
