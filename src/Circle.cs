@@ -35,13 +35,13 @@ namespace Meteor
 		
 		public bool Intersects (Rectangle rectangle)
 		{
-			// Clamping the center into the rectangle gives its closest point to the circle, not a
-			// fixed corner; the distance is zero when the center is inside.
-			Vector2 southEastCorner = new Vector2 (MathHelper.Clamp (centerPosition.X, rectangle.Left, rectangle.Right),
-			                                       MathHelper.Clamp (centerPosition.Y, rectangle.Top, rectangle.Bottom));
+			// Clamping the center into the rectangle gives its closest point to the circle; the
+			// distance is zero when the center is inside.
+			Vector2 closestPoint = new Vector2 (MathHelper.Clamp (centerPosition.X, rectangle.Left, rectangle.Right),
+			                                    MathHelper.Clamp (centerPosition.Y, rectangle.Top, rectangle.Bottom));
 			
-			Vector2 vectorToCorner = centerPosition - southEastCorner;
-			float distanceSquared = vectorToCorner.LengthSquared ();
+			Vector2 vectorToClosestPoint = centerPosition - closestPoint;
+			float distanceSquared = vectorToClosestPoint.LengthSquared ();
 			
 			return distanceSquared < Radius * Radius;
 		}

@@ -390,13 +390,13 @@ namespace Meteor
             // This is 1 at the centre and 0 at maxdeviation, so grains farther from the centre
             // spawn smaller. For example, deviation 5 with maxdeviation 20 gives 0.75. A zero
             // maxdeviation divides by zero.
-            float yOffSet = (maxdeviation.Length() - deviation.Length()) / maxdeviation.Length();
+            float falloff = (maxdeviation.Length() - deviation.Length()) / maxdeviation.Length();
 
             StaticParticle particle = new StaticParticle(Textures.RedGrain,
                                                          position + deviation,
                                                          new Vector2(0.0f, -speed),
                                                          Vector2.Zero,
-                                                         (float)(level.random.NextDouble() * yOffSet) * scale,
+                                                         (float)(level.random.NextDouble() * falloff) * scale,
                                                          0.01f * scale,
                                                          0.0f,
                                                          0.0f,
@@ -410,13 +410,13 @@ namespace Meteor
         {
             // The same falloff as the fire trail is used for the yellow front flame, which lives
             // slightly shorter at 8 to 17 frames.
-            float yOffSet = (maxdeviation.Length() - deviation.Length()) / maxdeviation.Length();
+            float falloff = (maxdeviation.Length() - deviation.Length()) / maxdeviation.Length();
 
             StaticParticle particle = new StaticParticle(Textures.YellowGrain,
                                                          position + deviation,
                                                          new Vector2(0.0f, -speed),
                                                          Vector2.Zero,
-                                                         (float)(level.random.NextDouble() * yOffSet) * scale,
+                                                         (float)(level.random.NextDouble() * falloff) * scale,
                                                          0.01f * scale,
                                                          0.0f,
                                                          0.0f,

@@ -93,12 +93,12 @@ namespace Meteor
 			Position += velocity;
 			
 			// Normalizing a zero velocity yields NaN, so newVel must not be zero.
-			Vector2 holdDown = velocity;
-			holdDown.Normalize();
+			Vector2 normalVel = velocity;
+			normalVel.Normalize();
 			
 			// Adds a push along the travel direction scaled by the background speed, so faster
 			// scrolling moves debris faster.
-			this.Position += holdDown * heldLevel.Background.Speed / 30;
+			this.Position += normalVel * heldLevel.Background.Speed / 30;
 			
 			if (!introduced)
 			{

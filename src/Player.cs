@@ -65,7 +65,7 @@ namespace Meteor
         List<StuckCollectibles> stuckMeteors;
 
         //flashing when you get hit
-        Color asteriodColor;
+        Color asteroidColor;
         private bool tintRed;
         private int pause;
         private bool alternate;
@@ -109,7 +109,7 @@ namespace Meteor
 
             CurrentMass = 0;
             stuckMeteors = new List<StuckCollectibles>();
-            asteriodColor = new Color(255, 255, 255);
+            asteroidColor = new Color(255, 255, 255);
 
             LoadContent();
         }
@@ -481,13 +481,13 @@ namespace Meteor
                     {
                         if (alternate == true)
                         {
-                            asteriodColor.G = 0;
-                            asteriodColor.B = 0;
+                            asteroidColor.G = 0;
+                            asteroidColor.B = 0;
                         }
                         else
                         {
-                            asteriodColor.G = 255;
-                            asteriodColor.B = 255;
+                            asteroidColor.G = 255;
+                            asteroidColor.B = 255;
                         }
                     }
                     // alternate flips every sixth draw (pause runs 0 to 5), so the red and normal
@@ -516,7 +516,7 @@ namespace Meteor
                         trailTransparency += 0.01f;
                     else
                         trailTransparency = 1.0f;
-                    TailSprite.Draw(gameTime, spriteBatch, position + level.ShakeOffSet, meteorScale * 0.9f, SpriteEffects.None, asteriodColor * trailTransparency, angle, new Vector2(TailSprite.Animation.FrameWidth / 2, TailSprite.Animation.FrameHeight));
+                    TailSprite.Draw(gameTime, spriteBatch, position + level.ShakeOffSet, meteorScale * 0.9f, SpriteEffects.None, asteroidColor * trailTransparency, angle, new Vector2(TailSprite.Animation.FrameWidth / 2, TailSprite.Animation.FrameHeight));
                 }
                 else if (level.isGameStarted)
                 {
@@ -532,20 +532,20 @@ namespace Meteor
                     if (growCount < GROW_TIME)
                     {
                         growthScale += meteorScale / 10.0f;
-                        TailSprite.Draw(gameTime, spriteBatch, position - new Vector2(0, Textures.MeteorAnimation.FrameHeight * 0.85f * growthScale) + level.ShakeOffSet, growthScale, SpriteEffects.None, asteriodColor * trailTransparency, 0);
+                        TailSprite.Draw(gameTime, spriteBatch, position - new Vector2(0, Textures.MeteorAnimation.FrameHeight * 0.85f * growthScale) + level.ShakeOffSet, growthScale, SpriteEffects.None, asteroidColor * trailTransparency, 0);
                         growCount++;
                     }
                     else
                     {
-                        TailSprite.Draw(gameTime, spriteBatch, position + level.ShakeOffSet, meteorScale * 0.9f, SpriteEffects.None, asteriodColor * trailTransparency, angle, new Vector2(TailSprite.Animation.FrameWidth / 2, TailSprite.Animation.FrameHeight));
+                        TailSprite.Draw(gameTime, spriteBatch, position + level.ShakeOffSet, meteorScale * 0.9f, SpriteEffects.None, asteroidColor * trailTransparency, angle, new Vector2(TailSprite.Animation.FrameWidth / 2, TailSprite.Animation.FrameHeight));
                     }
                 }
 
                 //Draw Player Sprite
                 if (game.Rank == Game1.GameRank.Gourmet)
-                    pizzaSprite.Draw(gameTime, spriteBatch, position + level.ShakeOffSet, meteorScale, SpriteEffects.None, isInvulnerable?Color.White:asteriodColor, rotation);
+                    pizzaSprite.Draw(gameTime, spriteBatch, position + level.ShakeOffSet, meteorScale, SpriteEffects.None, isInvulnerable?Color.White:asteroidColor, rotation);
                 else
-                    sprite.Draw(gameTime, spriteBatch, position + level.ShakeOffSet, meteorScale, SpriteEffects.None, isInvulnerable ? Color.White : asteriodColor, rotation);
+                    sprite.Draw(gameTime, spriteBatch, position + level.ShakeOffSet, meteorScale, SpriteEffects.None, isInvulnerable ? Color.White : asteroidColor, rotation);
                 
                 // The glow alpha follows a triangle wave over the milliseconds part of
                 // timeRemaining. 0-99 ms gives 0.2, 400-499 ms gives 1.0, and 800-999 ms wrap to
@@ -577,7 +577,7 @@ namespace Meteor
                 // and SuddenDeath.
                 if (level.Game.Rank != Game1.GameRank.Endless && level.Game.Rank != Game1.GameRank.SuddenDeath && level.timeRemaining.TotalSeconds < 10)
                 {
-                    FrontSprite.Draw(gameTime, spriteBatch, position + level.ShakeOffSet, meteorScale, SpriteEffects.None, asteriodColor, angle, new Vector2(FrontSprite.Animation.FrameWidth / 2, FrontSprite.Animation.FrameHeight * 0.7f));
+                    FrontSprite.Draw(gameTime, spriteBatch, position + level.ShakeOffSet, meteorScale, SpriteEffects.None, asteroidColor, angle, new Vector2(FrontSprite.Animation.FrameWidth / 2, FrontSprite.Animation.FrameHeight * 0.7f));
                 }
             }
         }

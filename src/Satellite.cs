@@ -84,12 +84,12 @@ namespace Meteor
             // Points from the start toward the bottom-right corner, below the screen by the
             // satellite's height. For example, width 800, x 200, height 600 and bounds height 30
             // give (600, 630) before normalising.
-            Vector2 trajecoryToReturn = new Vector2(heldLevel.Game.GraphicsDevice.Viewport.Width - startPos.X,
+            Vector2 trajectoryToReturn = new Vector2(heldLevel.Game.GraphicsDevice.Viewport.Width - startPos.X,
                 (heldLevel.Game.GraphicsDevice.Viewport.Height + localBounds.Height));
 
-            trajecoryToReturn.Normalize();
+            trajectoryToReturn.Normalize();
 
-            return trajecoryToReturn;
+            return trajectoryToReturn;
         }
 
 
