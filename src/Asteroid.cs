@@ -28,7 +28,7 @@ namespace Meteor
             heldLevel = level;
             collectibleType = CollectibleType.Asteroid;
             radius = Textures.Asteroid.Width / 2;
-            pointsAmount = 2000;
+            pointsAmount = Enemy_Config.POINTS_Asteroid;
 
             // Adding radius to the height lets the spawn range reach just below the visible
             // screen.
@@ -56,7 +56,7 @@ namespace Meteor
             heldLevel = level;
             collectibleType = CollectibleType.Asteroid;
             radius = Textures.Asteroid.Width / 2;
-            pointsAmount = 2000;
+            pointsAmount = Enemy_Config.POINTS_Asteroid;
 
             Position = newPos;
 

@@ -21,7 +21,7 @@ namespace Meteor
             collectibleType = AbstractCollidables.CollectibleType.BlackHole;
             // Uses integer arithmetic: a 100-pixel-wide texture gives a radius of 40.
             radius = Textures.BlackHole.Width * 2 / 5;
-            pointsAmount = -250;
+            pointsAmount = Enemy_Config.POINTS_BlackHole;
 
             heldLevel = level;
             Position = RandomPosition(level.random,
@@ -38,7 +38,7 @@ namespace Meteor
         {
             collectibleType = AbstractCollidables.CollectibleType.BlackHole;
             radius = Textures.BlackHole.Width * 2 / 5;
-            pointsAmount = -250;
+            pointsAmount = Enemy_Config.POINTS_BlackHole;
 
             heldLevel = level;
             Position = newPos;

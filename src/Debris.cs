@@ -29,7 +29,7 @@ namespace Meteor
             heldLevel = level;
             //setting the collectiblety to debris makes level logic simpler
             collectibleType = CollectibleType.Debris;
-            pointsAmount = 2000;
+            pointsAmount = Enemy_Config.POINTS_Debris;
 
             // radius has not been set for this debris yet, so the spawn range uses whatever radius
             // holds at this point.
@@ -75,7 +75,7 @@ namespace Meteor
             heldLevel = level;
             //setting the collectiblety to debris makes level logic simpler
             collectibleType = CollectibleType.Debris;
-            pointsAmount = 2000;
+            pointsAmount = Enemy_Config.POINTS_Debris;
 
             Position = newPos;
 

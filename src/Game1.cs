@@ -441,13 +441,13 @@ namespace Meteor
                                         currentVideo = Textures.endingGourmetSick; ;
                                     }
                                     //Okay
-                                    else if (this.GoodToppings * 100 / (this.GoodToppings + this.BadToppings) > 83)
+                                    else if (this.GoodToppings * 100 / (this.GoodToppings + this.BadToppings) > Game_Config.GOURMET_GOOD_REQ)
                                     {                                        
                                         finalEnding = Ending.GourmetHappy;
                                         currentVideo = Textures.endingGourmetHappy; ;
                                     }
                                     //Bad
-                                    else if (this.GoodToppings * 100 / (this.GoodToppings + this.BadToppings) > 55)
+                                    else if (this.GoodToppings * 100 / (this.GoodToppings + this.BadToppings) > Game_Config.GOURMET_BAD_REQ)
                                     {                                        
                                         finalEnding = Ending.GourmetSick;
                                         currentVideo = Textures.endingGourmetSick; ;

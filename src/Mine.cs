@@ -24,7 +24,7 @@ namespace Meteor
             // drawn sprite.
             radius = (int)((Textures.MineAnimation.FrameWidth / 2) * .65);
 
-            pointsAmount = -10000;
+            pointsAmount = Enemy_Config.POINTS_Mine;
 
             heldLevel = level;
 
@@ -42,7 +42,7 @@ namespace Meteor
             sprite.PlayAnimation(Textures.MineAnimation);
             radius = (int)((Textures.MineAnimation.FrameWidth / 2) * .65);
 
-            pointsAmount = -10000;
+            pointsAmount = Enemy_Config.POINTS_Mine;
             heldLevel = level;
 
             Position = newPos;

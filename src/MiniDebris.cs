@@ -34,7 +34,7 @@ namespace Meteor
 			introduced = true;
 			heldLevel = level;
 			collectibleType = CollectibleType.MiniDebris;
-			pointsAmount = 700;
+			pointsAmount = Enemy_Config.POINTS_MiniDebris;
 			
 			// Spawns one radius below the bottom edge so it scrolls into view; radius is still
 			// unset here, so that margin is whatever the base class left.
@@ -67,7 +67,7 @@ namespace Meteor
 		{
 			heldLevel = level;
 			collectibleType = CollectibleType.MiniDebris;
-			pointsAmount = 700;
+			pointsAmount = Enemy_Config.POINTS_MiniDebris;
 			
 			Position = newPos;
 			velocity = newVel;

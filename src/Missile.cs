@@ -23,13 +23,13 @@ namespace Meteor
             sprite.PlayAnimation(Textures.Missile2Animation);
             localBounds = new Rectangle(0, 0, (int)(Textures.Missile2Animation.FrameWidth * 0.5), (int)(Textures.Missile2Animation.FrameHeight * 0.8));
 
-            pointsAmount = -24000;
+            pointsAmount = Enemy_Config.POINTS_Missile;
 
             heldLevel = level;
             Position = RandomPosition(level.random,
                 level.Game.GraphicsDevice.Viewport.Width,
                 level.Game.GraphicsDevice.Viewport.Height + localBounds.Height);
-            alertTime = TimeSpan.FromSeconds(0.5);
+            alertTime = TimeSpan.FromSeconds(Enemy_Config.MISSILE_ALERT_TIME);
 
             // Starts at 1 pixel per update upward. Update adds 0.1 each update, so after 10
             // updates it moves 2 pixels.
@@ -43,11 +43,11 @@ namespace Meteor
             sprite.PlayAnimation(Textures.Missile2Animation);
             localBounds = new Rectangle(0, 0, (int)(Textures.Missile2Animation.FrameWidth * 0.5), (int)(Textures.Missile2Animation.FrameHeight * 0.8));
 
-            pointsAmount = -24000;
+            pointsAmount = Enemy_Config.POINTS_Missile;
 
             heldLevel = level;
             Position = newPos;
-            alertTime = TimeSpan.FromSeconds(0.5);
+            alertTime = TimeSpan.FromSeconds(Enemy_Config.MISSILE_ALERT_TIME);
 
             speed = new Vector2(0, -1.0f);
         }

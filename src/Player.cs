@@ -77,7 +77,7 @@ namespace Meteor
         public float meteorScale
         {
             // Mass 100000 gives scale 1.0; BASE_MASS 20000 gives 0.2.
-            get { return (float)CurrentMass / (100000); }
+            get { return (float)CurrentMass / Player_Config.MAX_MASS; }
         }
         public Circle BoundingCircle
         {
@@ -174,11 +174,11 @@ namespace Meteor
                 // Applies the same per-mode limits as AddPoints on every update, so mass set from
                 // elsewhere is also brought back into range. Gourmet mass is pinned at 30000.
                 if (game.Rank == Game1.GameRank.Gourmet)
-                    CurrentMass = 30000;
+                    CurrentMass = Player_Config.BASE_GOURMET_MASS;
                 else if (game.Rank == Game1.GameRank.SuddenDeath)
-                    CurrentMass = (int)MathHelper.Clamp((float)CurrentMass, 0, 10000);
+                    CurrentMass = (int)MathHelper.Clamp((float)CurrentMass, 0, Player_Config.MAX_SD_MASS);
                 else
-                    CurrentMass = (int)MathHelper.Clamp((float)CurrentMass, 0, 100000);
+                    CurrentMass = (int)MathHelper.Clamp((float)CurrentMass, 0, Player_Config.MAX_MASS);
 
 
                 if (isDashing)
@@ -301,7 +301,7 @@ namespace Meteor
                     move = true;
                 }
                 if (move == false)
-                    speed.Y = 2 * 9.0f;
+                    speed.Y = 2 * MAX_SPEED;
             }
             
             if (InputManager.PressedBoost() && !isDashing)
@@ -309,7 +309,7 @@ namespace Meteor
                 isDashing = true;
                 // Heavier meteors dash for less time, in whole milliseconds via integer division.
                 // Mass 20000 gives 120 + 80000/800 = 220 ms; mass 100000 gives 120 ms.
-                float dashTimeAmount = 120 + (100000 - CurrentMass) / 800;
+                float dashTimeAmount = 120 + (Player_Config.MAX_MASS - CurrentMass) / 800;
                 // Dashing up, or with no direction held, lasts two thirds as long: 220 ms becomes
                 // 146 ms after truncation.
                 if (!InputManager.IsMovingLeft() && !InputManager.IsMovingRight() && !InputManager.IsMovingDown())
@@ -321,10 +321,10 @@ namespace Meteor
             //Speed cap without Boost
             if (!isDashing)
             {
-                if (speed.X > 9.0f)
-                    speed.X = 9.0f;
-                else if (speed.X < -9.0f)
-                    speed.X = -9.0f;
+                if (speed.X > MAX_SPEED)
+                    speed.X = MAX_SPEED;
+                else if (speed.X < -MAX_SPEED)
+                    speed.X = -MAX_SPEED;
             }
 
             // Must be taken before speed is applied, so it holds the position from before this
@@ -385,11 +385,11 @@ namespace Meteor
             if (!isInvulnerable || points >= 0) 
             {
                 if (game.Rank == Game1.GameRank.Gourmet)
-                    CurrentMass = 30000;
+                    CurrentMass = Player_Config.BASE_GOURMET_MASS;
                 else if (game.Rank == Game1.GameRank.SuddenDeath)
-                    CurrentMass = (int)MathHelper.Clamp(CurrentMass + points, 0, 10000);
+                    CurrentMass = (int)MathHelper.Clamp(CurrentMass + points, 0, Player_Config.MAX_SD_MASS);
                 else
-                    CurrentMass = (int)MathHelper.Clamp(CurrentMass + points, 0, 100000);
+                    CurrentMass = (int)MathHelper.Clamp(CurrentMass + points, 0, Player_Config.MAX_MASS);
             }
         }
 

@@ -41,7 +41,7 @@ namespace Meteor
             // Collision bounds use the animation frame scaled by SATELLITE_SCALE, to match the
             // scaled drawing.
             localBounds = new Rectangle(0, 0, (int)(Textures.SatelliteAnimation.FrameWidth * SATELLITE_SCALE), (int)(Textures.SatelliteAnimation.FrameHeight * SATELLITE_SCALE));
-            pointsAmount = 4000;
+            pointsAmount = Enemy_Config.POINTS_Satellite;
 
             Position = RandomPosition(
                 level.random, level.Game.GraphicsDevice.Viewport.Width,
@@ -64,7 +64,7 @@ namespace Meteor
 
             collectibleType = CollectibleType.Satellite;
             localBounds = new Rectangle(0, 0, (int)(Textures.SatelliteAnimation.FrameWidth * SATELLITE_SCALE), (int)(Textures.SatelliteAnimation.FrameHeight * SATELLITE_SCALE));
-            pointsAmount = 4000;
+            pointsAmount = Enemy_Config.POINTS_Satellite;
 
             Position = newPos;
 

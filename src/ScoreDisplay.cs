@@ -31,7 +31,7 @@ namespace Meteor
 			
 			finalScore = 0;
 			
-			blackHoleTimer = TimeSpan.FromSeconds (0.1f);
+			blackHoleTimer = TimeSpan.FromSeconds (Score_Display_Config.BLACK_HOLE_TIMER);
 			blackHoleScore = 0;
 		}
 		
@@ -43,7 +43,7 @@ namespace Meteor
 			if (blackHoleTimer < TimeSpan.Zero)
 			{
 				AddScore (blackHoleScore, blackHoleScorePosition);
-				blackHoleTimer = TimeSpan.FromSeconds (0.1f);
+				blackHoleTimer = TimeSpan.FromSeconds (Score_Display_Config.BLACK_HOLE_TIMER);
 				blackHoleScore = 0;
 				
 				blackHoleHit = false;
@@ -87,7 +87,7 @@ namespace Meteor
 		public void AddBlackHole (int score, Vector2 position)
 		{
 			// Each hit restarts the 0.1 s window, so a steady stream keeps adding to one burst.
-			blackHoleTimer = TimeSpan.FromSeconds (0.1f);
+			blackHoleTimer = TimeSpan.FromSeconds (Score_Display_Config.BLACK_HOLE_TIMER);
 			blackHoleScore += score;
 			blackHoleScorePosition = position;
 			

@@ -23,7 +23,7 @@ namespace Meteor
             sprite.PlayAnimation(Textures.SmallMissileAnimation);
             localBounds = new Rectangle(0, 0, (int)(Textures.SmallMissileAnimation.FrameWidth * 0.2), (int)(Textures.Missile2Animation.FrameHeight * 0.3));
 
-            pointsAmount = -8000;
+            pointsAmount = Enemy_Config.POINTS_SmallMissile;
 
             heldLevel = level;
             Position = RandomPosition(level.random,
@@ -43,7 +43,7 @@ namespace Meteor
             sprite.PlayAnimation(Textures.SmallMissileAnimation);
             localBounds = new Rectangle(0, 0, (int)(Textures.SmallMissileAnimation.FrameWidth * 0.2), (int)(Textures.Missile2Animation.FrameHeight * 0.3));
 
-            pointsAmount = -8000;
+            pointsAmount = Enemy_Config.POINTS_SmallMissile;
 
             heldLevel = level;
             Position = newPos;

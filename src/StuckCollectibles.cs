@@ -55,7 +55,7 @@ namespace Meteor
         {
             // Opacity falls linearly from 1 at 200 updates left to 0; at 100 it is 0.5. The origin
             // uses the width for both axes.
-            spriteBatch.Draw(Textures.MiniDebris[debrisType], new Vector2(position.X + (float)Math.Cos(revolution) * distance, position.Y + (float)Math.Sin(revolution) * distance), null, Color.White * ((float)TimeLeft / MAX_TIME), rotation + revolution, new Vector2(Textures.MiniDebris[debrisType].Width / 2, Textures.MiniDebris[debrisType].Width / 2), 0.8f, SpriteEffects.None, 0);
+            spriteBatch.Draw(Textures.MiniDebris[debrisType], new Vector2(position.X + (float)Math.Cos(revolution) * distance, position.Y + (float)Math.Sin(revolution) * distance), null, Color.White * ((float)TimeLeft / MAX_TIME), rotation + revolution, new Vector2(Textures.MiniDebris[debrisType].Width / 2, Textures.MiniDebris[debrisType].Width / 2), Enemy_Config.SCALE_MiniDebris, SpriteEffects.None, 0);
         }
     }
 

@@ -35,25 +35,25 @@ namespace Meteor
                     spriteBatch.Draw(Textures.Debris1,
                     new Vector2(position.X + (float)Math.Cos(revolution) * distance,
                         position.Y + (float)Math.Sin(revolution) * distance), null, Color.White * (TimeLeft / MAX_TIME), rotation + revolution,
-                        new Vector2(Textures.Debris1.Width / 2, Textures.Debris1.Height / 2), 0.4f, SpriteEffects.None, 0.0f);
+                        new Vector2(Textures.Debris1.Width / 2, Textures.Debris1.Height / 2), Enemy_Config.SCALE_DEBRIS, SpriteEffects.None, 0.0f);
                     break;
                 case 1:
                     spriteBatch.Draw(Textures.Debris2,
                     new Vector2(position.X + (float)Math.Cos(revolution) * distance,
                         position.Y + (float)Math.Sin(revolution) * distance), null, Color.White * (TimeLeft / MAX_TIME), rotation + revolution,
-                        new Vector2(Textures.Debris2.Width / 2, Textures.Debris2.Height / 2), 0.4f, SpriteEffects.None, 0.0f);
+                        new Vector2(Textures.Debris2.Width / 2, Textures.Debris2.Height / 2), Enemy_Config.SCALE_DEBRIS, SpriteEffects.None, 0.0f);
                     break;
                 case 2:
                     spriteBatch.Draw(Textures.Debris3,
                     new Vector2(position.X + (float)Math.Cos(revolution) * distance,
                         position.Y + (float)Math.Sin(revolution) * distance), null, Color.White * (TimeLeft / MAX_TIME), rotation + revolution,
-                        new Vector2(Textures.Debris3.Width / 2, Textures.Debris3.Height / 2), 0.4f, SpriteEffects.None, 0.0f);
+                        new Vector2(Textures.Debris3.Width / 2, Textures.Debris3.Height / 2), Enemy_Config.SCALE_DEBRIS, SpriteEffects.None, 0.0f);
                     break;
                 default:
                     spriteBatch.Draw(Textures.Debris1,
                     new Vector2(position.X + (float)Math.Cos(revolution) * distance,
                         position.Y + (float)Math.Sin(revolution) * distance), null, Color.White * (TimeLeft / MAX_TIME), rotation + revolution,
-                        new Vector2(Textures.Debris1.Width / 2, Textures.Debris1.Height / 2), 0.4f, SpriteEffects.None, 0.0f);
+                        new Vector2(Textures.Debris1.Width / 2, Textures.Debris1.Height / 2), Enemy_Config.SCALE_DEBRIS, SpriteEffects.None, 0.0f);
                     break;
             }
         }

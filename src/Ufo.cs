@@ -39,7 +39,7 @@ namespace Meteor
 			                             (int)(Textures.UfoAnimation.FrameWidth * UFO_SCALE),
 			                             (int)(Textures.UfoAnimation.FrameHeight * UFO_SCALE));
 			
-			pointsAmount = 2500;
+			pointsAmount = Enemy_Config.POINTS_UFO;
 			
 			angle = (float)(level.random.NextDouble()*MathHelper.TwoPi);
 			
@@ -70,7 +70,7 @@ namespace Meteor
 			                             (int)(Textures.UfoAnimation.FrameWidth * UFO_SCALE),
 			                             (int)(Textures.UfoAnimation.FrameHeight * UFO_SCALE));
 			
-			pointsAmount = 2500;
+			pointsAmount = Enemy_Config.POINTS_UFO;
 			
 			angle = newAngle;
 			

@@ -28,7 +28,7 @@ namespace Meteor
             heldLevel = level;
             collectibleType = CollectibleType.WeirdAsteroid;
             this.radius = Textures.WeirdAsteroid.Width / 2;
-            this.pointsAmount = 3000;
+            this.pointsAmount = Enemy_Config.POINTS_WeirdAsteroid;
             directionType = level.random.Next(2);
             // Spin of -0.5 up to just under 0.5 radians per update.
             rotationChange = ((float)level.random.NextDouble()) - 0.5f;
@@ -47,7 +47,7 @@ namespace Meteor
             heldLevel = level;
             collectibleType = CollectibleType.WeirdAsteroid;
             this.radius = Textures.WeirdAsteroid.Width / 2;
-            this.pointsAmount = 3000;
+            this.pointsAmount = Enemy_Config.POINTS_WeirdAsteroid;
             directionType = level.random.Next(2);
             rotationChange = ((float)level.random.NextDouble()) - 0.5f;
             Position = newPos;
