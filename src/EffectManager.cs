@@ -67,7 +67,6 @@ namespace Meteor
             Vector2 autopos = new Vector2(level.random.Next() % (radius * 2) + position.X - radius, level.random.Next() % (radius * 2) + position.Y - radius);
             Vector2 delta = autopos - center;
             delta.Normalize();
-            float angle = (float)Math.Atan2(delta.X, delta.Y);
             // The rock moves toward center at 6 units per frame plus the caller's speed. Its
             // lifetime is the distance divided by 8, so a rock 160 units out lives 20 frames. The
             // speed term changes the path, so the rock does not always stop exactly at center.
@@ -90,7 +89,6 @@ namespace Meteor
             Vector2 autopos = new Vector2(level.random.Next() % (radius * 2) + position.X - radius, level.random.Next() % (radius * 2) + position.Y - radius);
             Vector2 delta = autopos - center;
             delta.Normalize();
-            float angle = (float)Math.Atan2(delta.X, delta.Y);
             int myOffset = 0;
             // Walking the list backwards lays the digits out left to right in reading order. Each
             // digit is shifted right by the widths of the digits before it.
@@ -241,8 +239,6 @@ namespace Meteor
 
         public void AddStarSpark(Vector2 position, Vector2 contact)
         {
-            Vector2 delta = position - contact;
-
             for (int i = 0; i < 7; i++)
             {
                 double circleDelta = level.random.NextDouble() * MathHelper.TwoPi;

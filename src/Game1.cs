@@ -411,19 +411,19 @@ namespace Meteor
                                     {
                                         InputManager.VibrateControllerOverride(1, 6.5f);
                                         finalEnding = Ending.CityDestroyed;
-                                        currentVideo = Textures.endingCityDestruction; ;
+                                        currentVideo = Textures.endingCityDestruction;
                                     }
                                     else if (this.EndGameMass <= 90000)
                                     {
                                         InputManager.VibrateControllerOverride(1, 3.3f);
                                         finalEnding = Ending.ContinentalDestruction;
-                                        currentVideo = Textures.endingContinentalDestruction; ;
+                                        currentVideo = Textures.endingContinentalDestruction;
                                     }
                                     else if (this.EndGameMass > 90000)
                                     {
                                         InputManager.VibrateControllerOverride(1, 6);
                                         finalEnding = Ending.EarthDestruction;
-                                        currentVideo = Textures.endingEarthDestruction; ;
+                                        currentVideo = Textures.endingEarthDestruction;
                                     }
                                     level.PauseAudio();
                                 }
@@ -438,25 +438,25 @@ namespace Meteor
                                     if (this.BadToppings + this.GoodToppings < 12)
                                     {                                        
                                         finalEnding = Ending.GourmetSick;
-                                        currentVideo = Textures.endingGourmetSick; ;
+                                        currentVideo = Textures.endingGourmetSick;
                                     }
                                     //Okay
                                     else if (this.GoodToppings * 100 / (this.GoodToppings + this.BadToppings) > Game_Config.GOURMET_GOOD_REQ)
                                     {                                        
                                         finalEnding = Ending.GourmetHappy;
-                                        currentVideo = Textures.endingGourmetHappy; ;
+                                        currentVideo = Textures.endingGourmetHappy;
                                     }
                                     //Bad
                                     else if (this.GoodToppings * 100 / (this.GoodToppings + this.BadToppings) > Game_Config.GOURMET_BAD_REQ)
                                     {                                        
                                         finalEnding = Ending.GourmetSick;
-                                        currentVideo = Textures.endingGourmetSick; ;
+                                        currentVideo = Textures.endingGourmetSick;
                                     }
                                     //Horrible
                                     else
                                     {                                       
                                         finalEnding = Ending.GourmetDead;
-                                        currentVideo = Textures.endingGourmetDead; ;
+                                        currentVideo = Textures.endingGourmetDead;
                                     }
                                 }
                             }

@@ -176,9 +176,9 @@ namespace Meteor
                 if (game.Rank == Game1.GameRank.Gourmet)
                     CurrentMass = Player_Config.BASE_GOURMET_MASS;
                 else if (game.Rank == Game1.GameRank.SuddenDeath)
-                    CurrentMass = (int)MathHelper.Clamp((float)CurrentMass, 0, Player_Config.MAX_SD_MASS);
+                    CurrentMass = MathHelper.Clamp(CurrentMass, 0, Player_Config.MAX_SD_MASS);
                 else
-                    CurrentMass = (int)MathHelper.Clamp((float)CurrentMass, 0, Player_Config.MAX_MASS);
+                    CurrentMass = MathHelper.Clamp(CurrentMass, 0, Player_Config.MAX_MASS);
 
 
                 if (isDashing)

@@ -77,12 +77,12 @@ namespace Meteor
 		public void AddScore (int score)
 		{
 			// Stored points are a tenth of the raw amount, and the total never drops below zero.
-			finalScore = (int)MathHelper.Max (finalScore + score/10, 0);
+			finalScore = MathHelper.Max (finalScore + score/10, 0);
 		}
 		public void AddScore (int score, Vector2 position)
 		{
-			scores.Add (new ScoreEntry ((int)(score/10), position));
-			finalScore = (int)MathHelper.Max (finalScore + score/10, 0);
+			scores.Add (new ScoreEntry (score/10, position));
+			finalScore = MathHelper.Max (finalScore + score/10, 0);
 		}
 		public void AddBlackHole (int score, Vector2 position)
 		{

@@ -246,7 +246,7 @@ namespace Meteor
                         spawnAmt = (spawnAmt * 2) / 10;
                     }
                     // cap
-                    spawnAmt = (int)MathHelper.Clamp(spawnAmt, 0, 65);
+                    spawnAmt = MathHelper.Clamp(spawnAmt, 0, 65);
                     break;
                 case AbstractCollidables.CollectibleType.BlackHole:
                     // deep space only
@@ -254,7 +254,7 @@ namespace Meteor
                     {
                         // E.g. checkpoint 5 gives 13; from checkpoint 6 on it stays capped at 14.
                         spawnAmt = checkpointCount * 2 + 3;
-                        spawnAmt = (int)MathHelper.Clamp(spawnAmt, 0, 14);
+                        spawnAmt = MathHelper.Clamp(spawnAmt, 0, 14);
                     }
                     break;
                 case AbstractCollidables.CollectibleType.Debris:
@@ -263,7 +263,7 @@ namespace Meteor
                     {
                         // Reaches the cap of 20 at checkpoint 10.
                         spawnAmt = checkpointCount + 10;
-                        spawnAmt = (int)MathHelper.Clamp(spawnAmt, 0, 20);
+                        spawnAmt = MathHelper.Clamp(spawnAmt, 0, 20);
                     }
                     break;
                 case AbstractCollidables.CollectibleType.Mine:
@@ -272,7 +272,7 @@ namespace Meteor
                     {
                         // Reaches the cap of 25 at checkpoint 9.
                         spawnAmt = checkpointCount * 2 + 7;
-                        spawnAmt = (int)MathHelper.Clamp(spawnAmt, 0, 25);
+                        spawnAmt = MathHelper.Clamp(spawnAmt, 0, 25);
                     }
                     break;
                 case AbstractCollidables.CollectibleType.MiniDebris:
@@ -281,7 +281,7 @@ namespace Meteor
                     {
                         // Reaches the cap of 180 at checkpoint 8.
                         spawnAmt = checkpointCount * 10 + 100;
-                        spawnAmt = (int)MathHelper.Clamp(spawnAmt, 0, 180);
+                        spawnAmt = MathHelper.Clamp(spawnAmt, 0, 180);
                     }
                     break;
                 case AbstractCollidables.CollectibleType.Missile:
@@ -290,7 +290,7 @@ namespace Meteor
                     {
                         // Reaches the cap of 16 at checkpoint 12.
                         spawnAmt = checkpointCount + 4;
-                        spawnAmt = (int)MathHelper.Clamp(spawnAmt, 0, 16);
+                        spawnAmt = MathHelper.Clamp(spawnAmt, 0, 16);
                     }
                     break;
                 case AbstractCollidables.CollectibleType.Satellite:
@@ -299,7 +299,7 @@ namespace Meteor
                     {
                         // Reaches the cap of 10 at checkpoint 6.
                         spawnAmt = checkpointCount + 4;
-                        spawnAmt = (int)MathHelper.Clamp(spawnAmt, 0, 10);
+                        spawnAmt = MathHelper.Clamp(spawnAmt, 0, 10);
                     }
                     break;
                 case AbstractCollidables.CollectibleType.SmallMissile:
@@ -310,7 +310,7 @@ namespace Meteor
                         // The clamp comes before the stage split, so middle tops out at 21 and
                         // close at 9. E.g. checkpoint 3 gives 16, split into 11 middle and 4
                         // close.
-                        spawnAmt = (int)MathHelper.Clamp(spawnAmt, 0, 30);
+                        spawnAmt = MathHelper.Clamp(spawnAmt, 0, 30);
                         if (space == Level.SpaceStage.MiddleSpace)
                         {
                             spawnAmt = (spawnAmt * 7) / 10;
@@ -335,7 +335,7 @@ namespace Meteor
                     {
                         // 1 from checkpoint 10, 2 from checkpoint 20.
                         spawnAmt = checkpointCount / 10;
-                        spawnAmt = (int)MathHelper.Clamp(spawnAmt, 0, 2);
+                        spawnAmt = MathHelper.Clamp(spawnAmt, 0, 2);
                         //deep space should have at most 1 UFO, middle at most 2.
                         if (space == Level.SpaceStage.DeepSpace)
                         {
@@ -365,7 +365,7 @@ namespace Meteor
                         spawnAmt = (spawnAmt * 3) / 10;
                     }
                     // cap
-                    spawnAmt = (int)MathHelper.Clamp(spawnAmt, 0, 30);
+                    spawnAmt = MathHelper.Clamp(spawnAmt, 0, 30);
                     break;
             }
             return spawnAmt;
