@@ -61,7 +61,12 @@ namespace Meteor.Tests
             using (TestGame game = new TestGame())
             {
                 game.StartRound(Game1.GameRank.SuddenDeath);
-                game.Step(Game_Config.TIME_ENDLESS_CHECKPOINT / 50 + 1, 50);
+                for (int i = 0; i <= Game_Config.TIME_ENDLESS_CHECKPOINT / 50; i++)
+                {
+                    game.Level.player.IsInvulnerable = true;
+                    game.Level.player.TimeForInvulnerability = TimeSpan.Zero;
+                    game.Step(1, 50);
+                }
                 game.Collidables.Clear();
                 game.Level.player.CurrentMass = 5000;
                 game.Step(2);
